@@ -67,9 +67,8 @@ public class ScoreSystem : MonoBehaviour {
     void Update() {
         if (scoreMode == ScoreMode.Time) {
             if (IsGameOn == true && IsTimeStarted == false) {
-                if (IsTimeStarted == true) {
-                    TimeSaveValue = Time.time;
-                }
+                IsTimeStarted = true;
+                TimeSaveValue = Time.time;
             } else if (IsTimeStarted == true && IsGameOn == true) {
                 // Adds PerSecondsMultiply once a full second has passed, then restarts from the
                 // current time, so the extra part is dropped. Frames at 0 and 1.02 give +1, and

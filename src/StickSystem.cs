@@ -49,10 +49,10 @@ public class StickSystem : MonoBehaviour {
 	{
 		gameObjQueue = new Queue<GameObject> ();
 
-		// The sprite is chosen by the background mode, so StickSprites needs three entries in Day,
-		// City, Night order.
+		// The sprite is chosen by the background mode, so StickSprites needs three entries in
+		// Village, City, Night order.
 		if (StickSprites != null) {
-			if (PlatFormGenerate.instance.backMode == PlatFormGenerate.BackGroundMode.DayMode) {
+			if (PlatFormGenerate.instance.backMode == PlatFormGenerate.BackGroundMode.VillageMode) {
 				tempObj [0].GetComponent<SpriteRenderer> ().sprite = StickSprites [0];
 				tempObj [1].GetComponent<SpriteRenderer> ().sprite = StickSprites [0];
 			} else if (PlatFormGenerate.instance.backMode == PlatFormGenerate.BackGroundMode.CityMode) {

@@ -112,6 +112,7 @@ public class UICalls : MonoBehaviour
 			{
 				DisableThis.gameObject.SetActive(false);
 			}
+			Player.instance.gameState = Player.GameState.Playing;
 		}
 		GameObject bannerController = GameObject.FindGameObjectWithTag("AdMob");
 		if(bannerController!=null)
@@ -380,6 +381,7 @@ public class UICalls : MonoBehaviour
 		{
 			DisableThis.gameObject.SetActive(false);
 		}
+		Player.instance.gameState = Player.GameState.Playing;
 	}
 	public void StartGame()
 	{
