@@ -1,15 +1,22 @@
 // Drives the level that the example builds, as a player would: loads it, presses keys and
 // buttons, and reads where things stand. The tests share the engine, so none run in parallel.
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 static class Play {
-	/// <summary>Fresh saved data and level 0 loaded, one frame run.</summary>
-	public static void Load(int seed = 1) {
+	/// <summary>What the game printed since the last Load.</summary>
+	public static StringWriter Log;
+
+	/// <summary>Fresh saved data (then what saved sets), level 0 loaded, one frame run.</summary>
+	public static void Load(int seed = 1, Action saved = null) {
+		Console.SetOut(Log = new StringWriter());
 		PlayerPrefs.DeleteAll();
-		Random.seed = seed;
+		if (saved != null) saved();
+		UnityEngine.Random.seed = seed;
 		GooglePlayConnection.instance.disconnect();
 		Engine.quitRequested = false;
 		Level.Register();
