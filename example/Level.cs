@@ -34,7 +34,7 @@ public static class Level {
 			modeObject.SetActive(mode == "VillageMode");
 			GameObject allBackGrounds = Make("AllBGs", modeObject.transform, -0.5f, 0);
 			ScrollingBackGround scrolling = allBackGrounds.AddComponent<ScrollingBackGround>();
-			scrolling.AddMovePosX = 3.5f;
+			scrolling.AddMovePosX = 3.55f;
 			scrolling.xBackChild = 12.8f;
 			for (int i = 0; i < 2; i++) {
 				GameObject back = Make("Back" + (i + 1), allBackGrounds.transform, 6.4f * i, 0);

@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: ScaleWidthCamera, SetSortingOrder, SceneFadeInOut and CameraShake in the level.
+// Job 20: ScaleWidthCamera, SetSortingOrder and CameraShake in the level; the round and menu
+// tests load and reload through SceneFadeInOut.
 public class ComponentTests {
 	[Fact]
 	public void ScaleWidthCameraKeepsTheViewWidthForAnyScreen() {
@@ -22,5 +23,19 @@ public class ComponentTests {
 		Renderer back = Camera.main.transform.FindChild("VillageMode").FindChild("AllBGs").FindChild("Back1").GetComponent<Renderer>();
 		Assert.Equal(-10, back.sortingOrder);
 		Assert.Equal("Default", back.sortingLayerName);
+	}
+
+	[Fact]
+	public void CameraShakeShakesThenPutsTheCameraBackAndStops() {
+		Play.Load();
+		Transform camera = Camera.main.transform;
+		Vector3 stood = camera.position;
+		CameraShake shake = camera.GetComponent<CameraShake>();
+		shake.enabled = true;
+		Engine.Run(0.1f);
+		Assert.NotEqual(stood, camera.position);
+		Engine.Run(0.5f);
+		Assert.Equal(stood, camera.position);
+		Assert.False(shake.enabled);
 	}
 }

@@ -11,8 +11,11 @@ static class Play {
 	/// <summary>What the game printed since the last Load.</summary>
 	public static StringWriter Log;
 
-	/// <summary>Fresh saved data (then what saved sets), level 0 loaded, one frame run.</summary>
-	public static void Load(int seed = 1, Action saved = null) {
+	/// <summary>
+	/// Fresh saved data (then what saved sets), level 0 loaded and awake, what awake changes, then
+	/// one frame run.
+	/// </summary>
+	public static void Load(int seed = 1, Action saved = null, Action awake = null) {
 		Console.SetOut(Log = new StringWriter());
 		PlayerPrefs.DeleteAll();
 		if (saved != null) saved();
@@ -21,6 +24,7 @@ static class Play {
 		Engine.quitRequested = false;
 		Level.Register();
 		Engine.LoadLevel(0);
+		if (awake != null) awake();
 		Engine.Frame();
 	}
 
