@@ -20,6 +20,8 @@ public static class Program {
 			if (!Command(words)) Console.WriteLine(Usage);
 			Console.WriteLine(Status());
 		}
+		// The app closing: the game hears OnApplicationQuit as on a device.
+		if (!Engine.quitRequested) Application.Quit();
 	}
 
 	/// <summary>Carries out one command; false when it is not one.</summary>
