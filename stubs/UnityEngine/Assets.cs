@@ -12,8 +12,8 @@ namespace UnityEngine {
 	}
 
 	public sealed class Sprite : Object {
-		public Rect rect { get; private set; }
-		public float pixelsPerUnit { get; private set; }
+		Rect rect;
+		float pixelsPerUnit;
 		Vector2 normalizedPivot;
 
 		/// <summary>The pivot is given from 0 to 1 across the rectangle.</summary>

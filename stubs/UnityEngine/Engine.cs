@@ -15,7 +15,7 @@ namespace UnityEngine {
 		public static readonly List<Action> levels = new List<Action>();
 		public static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
 		public static bool quitRequested;
-		public static int frameCount { get; private set; }
+		internal static int frameCount;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();

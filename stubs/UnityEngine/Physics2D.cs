@@ -54,9 +54,8 @@ namespace UnityEngine {
 		public Collider2D collider { get; internal set; }
 	}
 
-	public static class Physics2D {
-		public static Vector2 gravity = new Vector2(0, -9.81f);
-		const float Touching = 0.01f;
+	internal static class Physics2D {
+		const float Gravity = -9.81f, Touching = 0.01f;
 
 		/// <summary>Touching pairs from the last step: a collider of a body, the other, trigger or not.</summary>
 		internal static readonly List<(Collider2D own, Collider2D other, bool trigger)> contacts = new List<(Collider2D, Collider2D, bool)>();
@@ -77,7 +76,7 @@ namespace UnityEngine {
 			List<(Collider2D, Collider2D, bool)> touching = new List<(Collider2D, Collider2D, bool)>();
 			foreach (Rigidbody2D body in bodies) {
 				if (!body.isKinematic) {
-					body.velocity = new Vector2(body.velocity.x, body.velocity.y + gravity.y * body.gravityScale * deltaTime);
+					body.velocity = new Vector2(body.velocity.x, body.velocity.y + Gravity * body.gravityScale * deltaTime);
 					body.transform.position = body.transform.position + (Vector3)body.velocity * deltaTime;
 				}
 				foreach (Collider2D own in colliders) {
