@@ -11,6 +11,7 @@ public static class Program {
 	public static void Main() {
 		Level.Register();
 		Engine.LoadLevel(0);
+		Engine.Frame();
 		Console.WriteLine(Status());
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine()) != null) {
