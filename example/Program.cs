@@ -58,8 +58,9 @@ public static class Program {
 		MethodInfo method = typeof(UICalls).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 		if (method == null) return false;
 		int number = 0;
-		bool takesNumber = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(int);
-		if (method.GetParameters().Length != (takesNumber ? 1 : 0) || (takesNumber && !int.TryParse(argument, out number))) return false;
+		ParameterInfo[] parameters = method.GetParameters();
+		bool takesNumber = parameters.Length == 1 && parameters[0].ParameterType == typeof(int);
+		if (parameters.Length != (takesNumber ? 1 : 0) || (takesNumber && !int.TryParse(argument, out number))) return false;
 		method.Invoke(UICalls.instance, takesNumber ? new object[] { number } : null);
 		return true;
 	}

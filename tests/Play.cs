@@ -38,10 +38,15 @@ static class Play {
 	public static GameObject Next { get { return PlatFormGenerate.instance.singleRamp; } }
 	public static float StickBase { get { return Front.collider2D.bounds.max.x; } }
 
-	/// <summary>Holds Space until the stick is the given length, lets go and waits.</summary>
-	public static void Drop(float length, float wait = 4) {
+	/// <summary>Holds Space until the stick is the given length.</summary>
+	public static void Grow(float length) {
 		Input.Press(KeyCode.Space);
 		do Engine.Frame(); while (StickSystem.instance.gameObj.transform.localScale.y < length);
+	}
+
+	/// <summary>A stick of the given length: grows it, lets go and waits.</summary>
+	public static void Drop(float length, float wait = 4) {
+		Grow(length);
 		Input.Release(KeyCode.Space);
 		Engine.Run(wait);
 	}

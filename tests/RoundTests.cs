@@ -182,8 +182,7 @@ public class RoundTests {
 		}
 		Assert.NotNull(bonus);
 		float height = Hero.y;
-		Input.Press(KeyCode.Space);
-		do Engine.Frame(); while (StickSystem.instance.gameObj.transform.localScale.y < Play.Next.collider2D.bounds.center.x - Play.StickBase);
+		Play.Grow(Play.Next.collider2D.bounds.center.x - Play.StickBase);
 		OnTheStick();
 		Flip();
 		Assert.True(PlayerForwardMoveOnly.instance.Flip);
@@ -202,8 +201,7 @@ public class RoundTests {
 	public void AFlippedHeroMeetingThePlatformFalls() {
 		Play.Load();
 		Play.StartGame();
-		Input.Press(KeyCode.Space);
-		do Engine.Frame(); while (StickSystem.instance.gameObj.transform.localScale.y < Play.Next.collider2D.bounds.center.x - Play.StickBase);
+		Play.Grow(Play.Next.collider2D.bounds.center.x - Play.StickBase);
 		OnTheStick();
 		Flip();
 		Assert.True(PlayerForwardMoveOnly.instance.Flip);

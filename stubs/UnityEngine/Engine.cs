@@ -23,7 +23,7 @@ namespace UnityEngine {
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static int loadedLevel, requestedLevel = -1;
 		static bool loading;
-		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), (MethodInfo method, bool takesArgument)> messages = new Dictionary<(Type, string), (MethodInfo, bool)>();
 
 		/// <summary>Destroys everything, runs the builder, then wakes what it made in creation order.</summary>
 		public static void LoadLevel(int index) {
@@ -115,13 +115,13 @@ namespace UnityEngine {
 
 		static void Send(MonoBehaviour behaviour, string message, object argument = null) {
 			Type type = behaviour.GetType();
-			if (!messages.TryGetValue((type, message), out MethodInfo method)) {
-				method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				messages[(type, message)] = method;
+			if (!messages.TryGetValue((type, message), out (MethodInfo method, bool takesArgument) found)) {
+				MethodInfo method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				found = messages[(type, message)] = (method, method != null && method.GetParameters().Length > 0);
 			}
-			if (method == null) return;
+			if (found.method == null) return;
 			try {
-				method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { argument });
+				found.method.Invoke(behaviour, found.takesArgument ? new[] { argument } : null);
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 			}

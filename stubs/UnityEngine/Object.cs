@@ -176,8 +176,6 @@ namespace UnityEngine {
 		Transform parentTransform;
 		readonly List<Transform> children = new List<Transform>();
 
-		internal override Component Copy() { throw new InvalidOperationException("Transforms are copied with their game object"); }
-
 		/// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
 		public Transform parent {
 			get { return parentTransform; }
