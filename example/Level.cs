@@ -72,7 +72,7 @@ public static class Level {
 		generator.PlatFormGenerationStartX = -2;
 		generator.PlatFormGenerationStartY = -4;
 		generator.RandomGap = true;
-		generator.mask = 1;
+		generator.mask = 1 << LayerMask.NameToLayer("Ground");
 		generator.slippery = slippery;
 		generator.yourCrane = Art("Crane", 40, 300, 0.5f);
 		generator.NightMode = new Material("Night");

@@ -198,6 +198,13 @@ public class PlatFormGenerate : MonoBehaviour {
 		float k3 = Random.Range(RandomMin,RandomMax)/5;
         if (RandomGap)
         { GapTwoPlatForms = Random.Range(RandomMin,RandomMax); }
+		// The new width is applied first, so the position and LastPlatformWidth below use it.
+		if (WidthSystem == WidthType.Random)
+        { dequeue.transform.localScale = new Vector3(k3, dequeue.transform.localScale.y, dequeue.transform.localScale.z); }
+		else if (WidthSystem == WidthType.None)
+        { 
+            dequeue.transform.localScale = new Vector3(1, 1, dequeue.transform.localScale.z);
+        }
 
         if (MakeGenerationToThisGameObject)
         {
@@ -212,17 +219,11 @@ public class PlatFormGenerate : MonoBehaviour {
             dequeue.SetActive(false);
             dequeue.GetComponent<RampMoveLeft>().xVals = dequeue.transform.localPosition.x;
             this.XForwardValue = dequeue.transform.localPosition.x;
-            items.Enqueue(dequeue);
-            // Parked 10 units right of the recorded target in xVals. The queue holds the
-            // reference, so this shift still applies after Enqueue.
+            // Parked 10 units right of the recorded target in xVals.
             dequeue.transform.localPosition = new Vector3(dequeue.transform.localPosition.x + 10, dequeue.transform.localPosition.y, 0);
         }
-		if (WidthSystem == WidthType.Random)
-        { dequeue.transform.localScale = new Vector3(k3, dequeue.transform.localScale.y, dequeue.transform.localScale.z); }
-		else if (WidthSystem == WidthType.None)
-        { 
-            dequeue.transform.localScale = new Vector3(1, 1, dequeue.transform.localScale.z);
-        }
+        // Back to the rear of the queue in either mode.
+        items.Enqueue(dequeue);
 
 		// Index 1 is the platform after the one now nearest the front, so the queue must hold at
 		// least two platforms.
@@ -441,7 +442,12 @@ public class PlatFormGenerate : MonoBehaviour {
                 newObj = platFormsToGenerate[ObjectNumber];
             }
 			if(mask.value != 0)
-			{ newObj.layer = (1 << mask.value) + 7; }
+			{
+				// The platforms take the lowest layer set in the mask.
+				int maskLayer = 0;
+				while(((mask.value >> maskLayer) & 1) == 0) { maskLayer++; }
+				newObj.layer = maskLayer;
+			}
 			if(MakeGenerationToThisGameObject)
 			{
 				newObj.transform.parent               = base.gameObject.transform;

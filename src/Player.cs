@@ -153,9 +153,9 @@ public class Player : MonoBehaviour {
 			// Check If Player Not On GameOver Mode For Example In Middle GameOver.
 			if(transform.position.y <= YErrorGameOver&& DieSound != null) {
 				instance.GetComponent<Animator>().SetTrigger("Fall");
-				PlayerForwardMoveOnly.instance.LoopPlayOff();
 				Debug.LogWarning("Wrong: PlayerMove To False");
 				PlayerForwardMoveOnly.instance.PlayerMove = false;
+				PlayerForwardMoveOnly.instance.LoopPlayOff();
 				// Only the horizontal speed is cleared, so the hero keeps falling.
 				instance.rigidbody2D.velocity = new Vector2(0,instance.rigidbody2D.velocity.y);
 				StartCoroutine(SoundPlay(DieSound));
@@ -164,7 +164,7 @@ public class Player : MonoBehaviour {
 		}
 
 		// Check if player Or bug in World :D
-		if(transform.position.y <= -500.0f && DieSound != null) {
+		if(transform.position.y <= -500.0f && DieSound != null && gameState != GameState.End) {
 			Debug.LogError("Bug In Game");
 			instance.GetComponent<Animator>().SetTrigger("Fall");
 			PlayerForwardMoveOnly.instance.LoopPlayOff();
@@ -342,8 +342,8 @@ public class Player : MonoBehaviour {
 	// Collision 2D.
 	void OnCollisionEnter2D(Collision2D col2D){
 		// if Collision Player With Real Platform That Under Ground Layer.
-		if(col2D.gameObject.layer == ((1 << PlatFormGenerate.instance.mask) + 7)){
-			// The ground layer is (1 << mask) + 7: mask 0 gives layer 8, mask 1 gives 9.
+		if((PlatFormGenerate.instance.mask.value & (1 << col2D.gameObject.layer)) != 0){
+			// The ground layers are the ones set in the mask.
 			OnGround = true;
 			if(col2D.transform.tag == "Ramp"){
 				OnRamp = true;
@@ -366,13 +366,13 @@ public class Player : MonoBehaviour {
 		}
 		
 		// When Player On Ground And Not Touched End , Then Keep Playing Move :D
-		if(OnGround && !TouchedEnd)
+		if(OnGround && !TouchedEnd && gameState != GameState.StickGameOver)
 			PlayerForwardMoveOnly.instance.PlayerMove = true;
 	}
 	
 	void OnCollisionStay2D(Collision2D col2D){
 		// if Collision Player With Real Platform That Under Ground Layer.
-		if(col2D.gameObject.layer == ((1 << PlatFormGenerate.instance.mask) + 7)) 
+		if((PlatFormGenerate.instance.mask.value & (1 << col2D.gameObject.layer)) != 0) 
 			OnGround = true;
 		
 		if(col2D.transform.tag == "Ramp"){
@@ -397,13 +397,13 @@ public class Player : MonoBehaviour {
 		
 
 		// When Player On Ground And Not Touched End , Then Keep Playing Move :D
-		if(OnGround && !TouchedEnd)
+		if(OnGround && !TouchedEnd && gameState != GameState.StickGameOver)
 			PlayerForwardMoveOnly.instance.PlayerMove = true;
 	}
 	
 	void OnCollisionExit2D(Collision2D col2D){
 		// if Exit Player With Real Platform That Under Ground Layer.
-		if(col2D.gameObject.layer == ((1 << PlatFormGenerate.instance.mask) + 7))
+		if((PlatFormGenerate.instance.mask.value & (1 << col2D.gameObject.layer)) != 0)
 			OnGround = false;
 			
 			

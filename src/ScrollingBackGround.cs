@@ -46,8 +46,9 @@ public class ScrollingBackGround : MonoBehaviour {
             float backGroundPosX = Mathf.Lerp(transform.localPosition.x, BackGroundX + AddMovePosX * multiply, smoothTime * Time.deltaTime);
             transform.localPosition = new Vector3(backGroundPosX, transform.localPosition.y, transform.localPosition.z);
 
-            // Rounding to 0.1 lets the ease, which never reaches its target exactly, finish.
-            if (Mathf.Round(transform.localPosition.x * 10f) / 10f <= Mathf.Round((BackGroundX + AddMovePosX * multiply) * 10f) / 10f) {
+            // Rounding to 0.1 lets the ease, which never reaches its target exactly, finish; the
+            // multiply turns the test to the side the target lies on.
+            if (Mathf.Round(transform.localPosition.x * 10f) / 10f * multiply >= Mathf.Round((BackGroundX + AddMovePosX * multiply) * 10f) / 10f * multiply) {
                 MoveBackGround = false;
                 BackGroundX = transform.localPosition.x;
                 if (BackGroundX < 0) {

@@ -263,7 +263,7 @@ public class StickSystem : MonoBehaviour {
 					gameObj.transform.localScale = new Vector3 (gameObj.transform.localScale.x, Mathf.Clamp (gameObj.transform.localScale.y + Time.deltaTime * smoothTime, 0.1f, 15), gameObj.transform.localScale.z);
 				}
 		
-			} else if ((Input.GetTouch (0).phase == TouchPhase.Canceled || Player.instance.TouchedEnd) && !PlayerForwardMoveOnly.instance.PlayerMove && Made && !PlayerForwardMoveOnly.instance.MoveCamera && Player.instance.TouchedEnd) {
+			} else if ((Input.GetTouch (0).phase == TouchPhase.Canceled || Input.GetTouch (0).phase == TouchPhase.Ended) && !PlayerForwardMoveOnly.instance.PlayerMove && Made && !PlayerForwardMoveOnly.instance.MoveCamera && Player.instance.TouchedEnd) {
 						
 				if (gameObj != null && Created) {
 			
@@ -308,7 +308,7 @@ public class StickSystem : MonoBehaviour {
 			// one while this one stays in place.
 			gameObjQueue.Enqueue (gameObj);
 
-			var posOfRamp = PlatFormGenerate.instance.transform.TransformPoint (PlatFormGenerate.instance.singleRamp.transform.position);
+			var posOfRamp = PlatFormGenerate.instance.singleRamp.transform.position;
 
 			var endPointOfNextRamp = posOfRamp.x + PlatFormGenerate.instance.singleRamp.collider2D.bounds.size.x / 2f;
 
@@ -401,7 +401,7 @@ public class StickSystem : MonoBehaviour {
 			GotGroundPosY = true;
 
 			// This Y is the top of the ramp's collider lowered by half the stick's rendered width.
-			var dummyGroundPos = PlatFormGenerate.instance.singleRamp.transform.parent == null ? PlatFormGenerate.instance.singleRamp.transform.position.y : (PlatFormGenerate.instance.transform.TransformPoint (PlatFormGenerate.instance.singleRamp.transform.localPosition).y + PlatFormGenerate.instance.singleRamp.collider2D.bounds.size.y / 2) - (gameObj.renderer.bounds.size.x / 2);
+			var dummyGroundPos = (PlatFormGenerate.instance.singleRamp.transform.parent == null ? PlatFormGenerate.instance.singleRamp.transform.position.y : PlatFormGenerate.instance.transform.TransformPoint (PlatFormGenerate.instance.singleRamp.transform.localPosition).y) + PlatFormGenerate.instance.singleRamp.collider2D.bounds.size.y / 2 - (gameObj.renderer.bounds.size.x / 2);
 
 			GroundPosY = dummyGroundPos;
 		}

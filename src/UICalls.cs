@@ -394,7 +394,7 @@ public class UICalls : MonoBehaviour
 		SoundPlay(buttonClip);
 		// Hero 0 or a scene without reskinHero never ends the scene. A failed unlock closes the
 		// character window and opens the buy window.
-		if(CheckBought(number) && number>0 && reskinHero!=null)
+		if(number>0 && CheckBought(number) && reskinHero!=null)
 		{
 			SceneFadeInOut.instance.endScene=true;
 		}

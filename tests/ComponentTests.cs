@@ -26,6 +26,21 @@ public class ComponentTests {
 	}
 
 	[Fact]
+	public void ABackgroundRightOfTheOriginScrollsTheWholeStep() {
+		Transform backGrounds = null;
+		Play.Load(1, null, () => {
+			backGrounds = Camera.main.transform.FindChild(PlatFormGenerate.instance.backMode.ToString()).FindChild("AllBGs");
+			backGrounds.localPosition = new Vector3(0.5f, 0, 0);
+		});
+		ScrollingBackGround scrolling = backGrounds.GetComponent<ScrollingBackGround>();
+		Player.instance.gameState = Player.GameState.Playing;
+		scrolling.MoveBackGround = true;
+		Engine.Run(3);
+		Assert.False(scrolling.MoveBackGround);
+		Assert.InRange(backGrounds.localPosition.x, 3.9f, 4.05f);
+	}
+
+	[Fact]
 	public void CameraShakeShakesThenPutsTheCameraBackAndStops() {
 		Play.Load();
 		Transform camera = Camera.main.transform;

@@ -87,6 +87,19 @@ public class GeneratorTests {
 		Play.DropOnNext();
 		Assert.NotSame(first, Play.Front);
 		Assert.InRange(first.transform.localScale.x, min, max);
+		GameObject[] queue = Generator.WorkingPlatForms.ToArray();
+		GameObject before = queue[queue.Length - 2];
+		Assert.Same(first, queue[queue.Length - 1]);
+		float gap = first.GetComponent<RampMoveLeft>().xVals - first.renderer.bounds.size.x / 2 - before.GetComponent<RampMoveLeft>().xVals - before.renderer.bounds.size.x / 2;
+		Assert.Equal(Generator.GapTwoPlatForms, gap, 3);
+	}
+
+	[Fact]
+	public void PlatformsLeftWhereTheyStandAreRecycledToo() {
+		Play.Load(1, null, () => Generator.MakeGenerationToThisGameObject = false);
+		Camera.main.transform.position = new Vector3(100, 0, -10);
+		Engine.Run(0.5f);
+		Assert.Equal(10, Generator.WorkingPlatForms.Count);
 	}
 
 	[Fact]

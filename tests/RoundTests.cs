@@ -57,6 +57,7 @@ public class RoundTests {
 		Assert.True(second.activeSelf);
 		Assert.False(second.GetComponent<RampMoveLeft>().IsLeftMove);
 		Assert.Equal(Player.GameState.Playing, Player.instance.gameState);
+		Assert.Equal(LayerMask.NameToLayer("Ground"), Play.Front.layer);
 		Assert.True(Player.instance.TouchedEnd);
 		Assert.InRange(Hero.x, -2.5f, Play.Front.collider2D.bounds.max.x);
 		Assert.Equal("1", ui.scoreText.text);
@@ -100,6 +101,17 @@ public class RoundTests {
 	}
 
 	[Fact]
+	public void AStickIsJudgedAgainstThePlatformWhereverTheGeneratorStands() {
+		Play.Load(1, null, () => {
+			PlatFormGenerate.instance.transform.position = new Vector3(1, 0, 0);
+			Player.instance.transform.position = Hero + new Vector3(1, 0, 0);
+		});
+		Play.StartGame();
+		Play.Drop(Play.Next.collider2D.bounds.min.x + 0.3f - Play.StickBase);
+		Assert.Equal("2", UICalls.instance.scoreText.text);
+	}
+
+	[Fact]
 	public void TouchGrowsAndDropsTheStick() {
 		Play.Load();
 		Play.StartGame();
@@ -115,6 +127,20 @@ public class RoundTests {
 		Engine.Run(4);
 		Assert.Equal("On", stick.GetComponent<Animator>().lastTrigger);
 		Assert.Equal("2", UICalls.instance.scoreText.text);
+		// A tap too short for the recycled stick, then a new touch: the stick waits for its end.
+		Play.DropOnNext();
+		Input.TouchDown();
+		Engine.Frame();
+		Input.TouchUp();
+		Engine.Run(0.3f);
+		Assert.True(StickSystem.instance.Made);
+		Input.TouchDown();
+		Engine.Frame();
+		Assert.True(StickSystem.instance.Created);
+		while (stick.transform.localScale.y < Play.Next.collider2D.bounds.center.x - Play.StickBase) Engine.Frame();
+		Input.TouchUp();
+		Engine.Run(4);
+		Assert.Equal("4", UICalls.instance.scoreText.text);
 	}
 
 	static void AssertDied(string score) {
@@ -140,6 +166,15 @@ public class RoundTests {
 		Assert.Equal(1, GooglePlayManager.instance.bestScores["YOUR_LEADERBOARD_ID"]);
 		Assert.Contains("[ad] interstitial shown", Play.Log.ToString());
 		Assert.Equal(0, PlayerPrefs.GetInt("Died"));
+	}
+
+	[Fact]
+	public void AHeroLostBelowTheWorldDiesOnce() {
+		Play.Load();
+		Player.instance.transform.position = new Vector3(Hero.x, -600, 0);
+		Engine.Run(2);
+		Assert.Equal(1, Play.Log.ToString().Split("Bug In Game").Length - 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("Died"));
 	}
 
 	[Fact]
@@ -206,6 +241,9 @@ public class RoundTests {
 		Flip();
 		Assert.True(PlayerForwardMoveOnly.instance.Flip);
 		Assert.True(Play.Next.collider2D.enabled);
+		while (Player.instance.gameState == Player.GameState.Playing) Engine.Frame();
+		Engine.Frame();
+		Assert.False(PlayerForwardMoveOnly.instance.PlayerMove);
 		AssertDied("1");
 	}
 }
