@@ -195,12 +195,12 @@ public class PlatFormGenerate : MonoBehaviour {
 	{
 		GameObject dequeue = items.Dequeue();
 		// TO RANDOM
-		float k3 = Random.Range(RandomMin,RandomMax)/5;
+		float randomWidth = Random.Range(RandomMin,RandomMax)/5;
         if (RandomGap)
         { GapTwoPlatForms = Random.Range(RandomMin,RandomMax); }
 		// The new width is applied first, so the position and LastPlatformWidth below use it.
 		if (WidthSystem == WidthType.Random)
-        { dequeue.transform.localScale = new Vector3(k3, dequeue.transform.localScale.y, dequeue.transform.localScale.z); }
+        { dequeue.transform.localScale = new Vector3(randomWidth, dequeue.transform.localScale.y, dequeue.transform.localScale.z); }
 		else if (WidthSystem == WidthType.None)
         { 
             dequeue.transform.localScale = new Vector3(1, 1, dequeue.transform.localScale.z);
@@ -239,18 +239,17 @@ public class PlatFormGenerate : MonoBehaviour {
         {
             if (Random.Range(1, 20) % 2 == 0)
             {
-                // Despite its name, Ypos holds an x coordinate: the left edge of the upcoming
-                // platform.
-                float Ypos = 0;
+                // The left edge of the upcoming platform.
+                float Xpos = 0;
                 if (singleRamp.transform.parent != null)
                 {
-                    Ypos = instance.transform.TransformPoint(singleRamp.transform.localPosition).x;
+                    Xpos = instance.transform.TransformPoint(singleRamp.transform.localPosition).x;
                 }
                 else
                 {
-                    Ypos = singleRamp.transform.position.x;
+                    Xpos = singleRamp.transform.position.x;
                 }
-                Ypos -= singleRamp.GetComponent<SpriteRenderer>().collider2D.bounds.size.x / 2;
+                Xpos -= singleRamp.GetComponent<SpriteRenderer>().collider2D.bounds.size.x / 2;
                 if (gmePoints != null)
                 {
                     gmePoints.SetActive(false);
@@ -261,7 +260,7 @@ public class PlatFormGenerate : MonoBehaviour {
                 // The extra -10 matches the 10-unit parking offset of upcoming platforms.
                 // Random.Range(1, 9) returns 1 to 8, so only 3 and 6 put the pickup 0.5 above the
                 // player; otherwise it is 1.25 below.
-                gmePoints.transform.position = new Vector3(Ypos - Random.Range(1, GapTwoPlatForms) / 2 - 10, Player.instance.transform.position.y - (Random.Range(1, 9) % 3 == 0 ? -0.5f : 1.25f), 0);
+                gmePoints.transform.position = new Vector3(Xpos - Random.Range(1, GapTwoPlatForms) / 2 - 10, Player.instance.transform.position.y - (Random.Range(1, 9) % 3 == 0 ? -0.5f : 1.25f), 0);
                 gmePoints.SetActive(true);
                 gmePoints.transform.GetComponent<Animator>().SetTrigger("Boom");
                 queueOfPoints.Enqueue(gmePoints);
@@ -416,7 +415,7 @@ public class PlatFormGenerate : MonoBehaviour {
             Shuffle<GameObject>(pointsObject, false);
             for (int i = 0; i < pointsObject.Length; i++)
             {
-                GameObject newPointsObj = (GameObject)GameObject.Instantiate(pointsObject[i], (Vector2)new Vector2(-30, 0), Quaternion.identity);
+                GameObject newPointsObj = (GameObject)GameObject.Instantiate(pointsObject[i], new Vector2(-30, 0), Quaternion.identity);
                 newPointsObj.SetActive(false);
                 queueOfPoints.Enqueue(newPointsObj);
             }
@@ -548,7 +547,6 @@ public class PlatFormGenerate : MonoBehaviour {
             temp.GetComponent<SpriteRenderer>().sortingLayerName  = PlatFormsSortingLayerName;
             temp.GetComponent<SpriteRenderer>().sortingOrder      = PlatFormsSortingOrder;
             temp.AddComponent<RampMoveLeft>();
-            RampMoveLeft x = temp.GetComponent<RampMoveLeft>();
             if (ColliderSystem == CollisionType.BoxColliderType)
             {
                 temp.AddComponent<BoxCollider2D>();
@@ -612,24 +610,24 @@ public class PlatFormGenerate : MonoBehaviour {
     {
         PlatFormsSprite = new Sprite[TotalOriginalSprites * 2];
        
-        Sprite[] GetAllSpriteOfCity = Resources.LoadAll<Sprite>(mode + "/" + modeName);
+        Sprite[] allSpritesOfMode = Resources.LoadAll<Sprite>(mode + "/" + modeName);
 
-        int loadSpriteOnly = 0;
+        int spriteIndex = 0;
 
         for (int i = 0; i < PlatFormsSprite.Length; i++)
         {
 
-            if (loadSpriteOnly >= TotalOriginalSprites)
+            if (spriteIndex >= TotalOriginalSprites)
             {
-                loadSpriteOnly -= TotalOriginalSprites;
+                spriteIndex -= TotalOriginalSprites;
             }
 
-            Sprite TempCity = System.Array.Find<Sprite>(GetAllSpriteOfCity, item => item.name == (loadSpriteOnly + 1) + string.Empty);
-            if (TempCity && i < PlatFormsSprite.Length)
+            Sprite modeSprite = System.Array.Find<Sprite>(allSpritesOfMode, item => item.name == (spriteIndex + 1) + string.Empty);
+            if (modeSprite && i < PlatFormsSprite.Length)
             {
-                PlatFormsSprite[i] = TempCity;
+                PlatFormsSprite[i] = modeSprite;
             }
-            loadSpriteOnly += 1;
+            spriteIndex += 1;
         }
     }
 }
