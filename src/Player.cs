@@ -126,11 +126,11 @@ public class Player : MonoBehaviour {
 			// The high score is stored as a float and truncated to int for the comparison; a
 			// missing key reads as 0.
 			int HighScore = (int)PlayerPrefs.GetFloat("HighScore");
-			int ScoreDYou = (int)GetComponent<ScoreSystem>().MultipleScore[0];
-			if(ScoreDYou > HighScore){
-				PlayerPrefs.SetFloat("HighScore",ScoreDYou);
+			int YourScore = (int)GetComponent<ScoreSystem>().MultipleScore[0];
+			if(YourScore > HighScore){
+				PlayerPrefs.SetFloat("HighScore",YourScore);
 			}
-			UICalls.instance.endScoreText.text = "Score : " + ScoreDYou + "";
+			UICalls.instance.endScoreText.text = "Score : " + YourScore + "";
 			UICalls.instance.HighScoreText.text = "HighScore : " + PlayerPrefs.GetFloat("HighScore",0) + "";
 			UICalls.instance.EndUIWindow.gameObject.SetActive(true);
 			// Also flushes the death counter written above.
@@ -332,9 +332,9 @@ public class Player : MonoBehaviour {
 	}
 	
 	IEnumerator WaitToUpdateScore(){
-			float yourScreTemp = GetComponent<ScoreSystem>().ObjectCollect("Score",false,-1);
+			float yourScore = GetComponent<ScoreSystem>().ObjectCollect("Score",false,-1);
 			yield return new WaitForSeconds(0.1f);
-			UICalls.instance.scoreText.text = yourScreTemp + "";
+			UICalls.instance.scoreText.text = yourScore + "";
 	}
 	
 	

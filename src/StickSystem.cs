@@ -401,9 +401,7 @@ public class StickSystem : MonoBehaviour {
 			GotGroundPosY = true;
 
 			// This Y is the top of the ramp's collider lowered by half the stick's rendered width.
-			var dummyGroundPos = (PlatFormGenerate.instance.singleRamp.transform.parent == null ? PlatFormGenerate.instance.singleRamp.transform.position.y : PlatFormGenerate.instance.transform.TransformPoint (PlatFormGenerate.instance.singleRamp.transform.localPosition).y) + PlatFormGenerate.instance.singleRamp.collider2D.bounds.size.y / 2 - (gameObj.renderer.bounds.size.x / 2);
-
-			GroundPosY = dummyGroundPos;
+			GroundPosY = (PlatFormGenerate.instance.singleRamp.transform.parent == null ? PlatFormGenerate.instance.singleRamp.transform.position.y : PlatFormGenerate.instance.transform.TransformPoint (PlatFormGenerate.instance.singleRamp.transform.localPosition).y) + PlatFormGenerate.instance.singleRamp.collider2D.bounds.size.y / 2 - (gameObj.renderer.bounds.size.x / 2);
 		}
 
 		// The stick is placed at the right edge of the first working platform, where the runner
