@@ -65,14 +65,14 @@ public class UICalls : MonoBehaviour
 		instance=this;
 		// The background is re-rolled on every scene load, before the track is chosen for it.
 		BackGroundChange();
-		int temp = Random.Range(0,2);
+		int coinFlip = Random.Range(0,2);
 		// default(BackGroundMode) is whichever mode has value 0, so that mode shares City's track
 		// slot.
 		if(PlatFormGenerate.instance.backMode==PlatFormGenerate.BackGroundMode.CityMode||PlatFormGenerate.instance.backMode==default(PlatFormGenerate.BackGroundMode))
 		{
 			// Coin flip: 0 plays the atmosphere clip, 1 the music clip, both at the slot for this
 			// background. Other modes start no track here.
-			if(temp == 0)
+			if(coinFlip == 0)
 			{
 				backGroundSound.clip = atmosphereFiles[0];
 			}
@@ -83,7 +83,7 @@ public class UICalls : MonoBehaviour
 		}
 		else if(PlatFormGenerate.instance.backMode==PlatFormGenerate.BackGroundMode.NightMode)
 		{
-			if(temp == 0)
+			if(coinFlip == 0)
 			{
 				backGroundSound.clip = atmosphereFiles[1];
 			}
@@ -143,8 +143,7 @@ public class UICalls : MonoBehaviour
 		StartCoroutine(AnimatorDisabled());
 		if(ScoreSystem.instance!=null)
 		{
-			float[] temp = ScoreSystem.instance.OnLoadSocres(new string[]{"Chocklate"});
-			chocklateText.text = temp[0]+string.Empty;
+			chocklateText.text = ScoreSystem.instance.OnLoadSocres(new string[]{"Chocklate"})[0]+string.Empty;
 		}
 
 		if(PlatFormGenerate.instance.backMode == PlatFormGenerate.BackGroundMode.CityMode)
@@ -158,11 +157,11 @@ public class UICalls : MonoBehaviour
 		sound = PlayerPrefs.GetInt("Sound",0)==0?true:false;
 		SoundImageChange();
 		
-		foreach(string a in YourKeyToDelete)
+		foreach(string key in YourKeyToDelete)
 		{
-			if(PlayerPrefs.HasKey(a))
+			if(PlayerPrefs.HasKey(key))
 			{
-				PlayerPrefs.DeleteKey(a);
+				PlayerPrefs.DeleteKey(key);
 			}
 		}
 		
@@ -209,8 +208,8 @@ public class UICalls : MonoBehaviour
 		// With 3 images, heroes 2 to 4 are checked.
 		for(int j=2; j<=LockImage.Length+1; j++)
 		{
-			int first = PlayerPrefs.GetInt("Hero"+j,0);
-			if(first == 1)
+			int hasBought = PlayerPrefs.GetInt("Hero"+j,0);
+			if(hasBought == 1)
 			{
 				LockImage[j-2].SetActive(false);
 			}
