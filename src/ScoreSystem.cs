@@ -185,9 +185,9 @@ public class ScoreSystem : MonoBehaviour {
                         // includes 0.
                         MultipleScore[i] += PerObjectValue == -1 ? MultipleScorePerObject[i] : PerObjectValue; // PerObjectValue = -1 -> use variable
                         if (setForPlayerPrefs) {
-                            PlayerPrefs.SetFloat(MultipleScoreName[i].ToString(), MultipleScore[i]);
+                            PlayerPrefs.SetFloat(MultipleScoreName[i], MultipleScore[i]);
                         }
-                        Debug.LogWarning("?: " + PlayerPrefs.GetFloat(MultipleScoreName[i].ToString()));
+                        Debug.LogWarning("?: " + PlayerPrefs.GetFloat(MultipleScoreName[i]));
                         return MultipleScore[i];
                     }
                 }

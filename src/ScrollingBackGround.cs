@@ -23,11 +23,11 @@ public class ScrollingBackGround : MonoBehaviour {
         int needIndex = 0;
         childObjects = new Transform[transform.childCount];
 
-        foreach (Transform children in transform) {
+        foreach (Transform child in transform) {
             // Transform.ToString contains the object name. Slots left over for children that do
             // not match stay null.
-            if (children.ToString().Contains("Back")) {
-                childObjects[needIndex] = children;
+            if (child.ToString().Contains("Back")) {
+                childObjects[needIndex] = child;
                 needIndex++;
             }
         }
