@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: ScaleWidthCamera, SetSortingOrder and CameraShake in the level; the round and menu
+// ScaleWidthCamera, SetSortingOrder and CameraShake in the level; the round and menu
 // tests load and reload through SceneFadeInOut.
 public class ComponentTests {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 17, a long run, and job 19, the options of PlatFormGenerate.
+// A long run, and the options of PlatFormGenerate.
 public class GeneratorTests {
 	static PlatFormGenerate Generator { get { return PlatFormGenerate.instance; } }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 9 to 16: the buttons of the windows, through UICalls, and the back key.
+// The buttons of the windows, through UICalls, and the back key.
 public class MenuTests {
 	static void Die() {
 		Play.StartGame();

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 8: loading the level and playing rounds through keys, touches and UICalls.
+// Loading the level and playing rounds through keys, touches and UICalls.
 public class RoundTests {
 	static Vector3 Hero { get { return Player.instance.transform.position; } }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 18: ScoreSystem as a component beside the hero of the level.
+// ScoreSystem as a component beside the hero of the level.
 public class ScoreSystemTests {
 	static ScoreSystem Add(ScoreSystem.ScoreMode mode) {
 		Play.Load();
